@@ -25,8 +25,8 @@ namespace Pal3_StoryEditor
 			
 			int i=0;
 			string test="";
-			c=System.Convert.ToByte(bt[a+0]);
-			d=System.Convert.ToByte(bt[a+1]);
+			c=bt[a];
+			d=bt[a+1];
 			
 			// The name ends at the first aligned pair of zero bytes. Each two-byte pair is decoded
 			// as GB2312 on its own.
@@ -35,8 +35,8 @@ namespace Pal3_StoryEditor
 				i=i+1;
 				byte[] tt={c,d};
 				test=test+System.Text.Encoding.GetEncoding("GB2312").GetString(tt);
-				c=System.Convert.ToByte(bt[a+i*2]);
-				d=System.Convert.ToByte(bt[a+1+i*2]);
+				c=bt[a+i*2];
+				d=bt[a+1+i*2];
 			}
 			return test;
 		}
@@ -69,7 +69,7 @@ namespace Pal3_StoryEditor
 					// Records in Form3.tt are 852 bytes apart, with the two key bytes at 4420 and
 					// the name 600 bytes further on. For c=1 the key is at 5272 and the name at
 					// 5872.
-					name=name=this.name(5020+852*c,Form3.tt);
+					name=this.name(5020+852*c,Form3.tt);
 					break;
 				}
 				
@@ -104,7 +104,7 @@ namespace Pal3_StoryEditor
 			
 			FileStream fs=new FileStream(Path,FileMode.Open);
 			fs.Seek(0,SeekOrigin.Begin);
-			fs.Read(bt,0,System.Convert.ToInt32(bt.Length));
+			fs.Read(bt,0,bt.Length);
 			fs.Close();
 			
 			// The six slots sit 4 bytes apart from Location+4, two key bytes each. The fourth slot
