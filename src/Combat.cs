@@ -24,7 +24,7 @@ namespace Pal3_StoryEditor
 			byte d=0;
 			
 			int i=0;
-			string test="";
+			string text="";
 			c=bt[a];
 			d=bt[a+1];
 			
@@ -33,12 +33,12 @@ namespace Pal3_StoryEditor
 			while(c!=0x00||d!=0x00)
 			{
 				i=i+1;
-				byte[] tt={c,d};
-				test=test+System.Text.Encoding.GetEncoding("GB2312").GetString(tt);
+				byte[] pair={c,d};
+				text=text+Encoding.GetEncoding("GB2312").GetString(pair);
 				c=bt[a+i*2];
 				d=bt[a+1+i*2];
 			}
-			return test;
+			return text;
 		}
 		
 		public void save()
