@@ -64,12 +64,12 @@ namespace Pal3_StoryEditor
 			int c=0;
 			for(;c!=162;c++)
 			{
-				if(a==Form3.tt[4420+852*c]&&b==Form3.tt[4421+852*c])
+				if(a==Form3.monsters[4420+852*c]&&b==Form3.monsters[4421+852*c])
 				{
-					// Records in Form3.tt are 852 bytes apart, with the two key bytes at 4420 and
+					// Records in Form3.monsters are 852 bytes apart, with the two key bytes at 4420 and
 					// the name 600 bytes further on. For c=1 the key is at 5272 and the name at
 					// 5872.
-					name=this.name(5020+852*c,Form3.tt);
+					name=this.name(5020+852*c,Form3.monsters);
 					break;
 				}
 				

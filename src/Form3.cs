@@ -7,7 +7,7 @@ namespace Pal3_StoryEditor
 	public class Form3 : Form
 	{
 		// The monster table: 162 records 852 bytes apart, key bytes at 4420+852*c, name at 5020+852*c.
-		public static byte[] tt;
+		public static byte[] monsters;
 		public ComboBox comboBox1=new ComboBox();
 		// The six slots in the order Combat reads them: shui, huo, feng, lei, tu, zhong.
 		public ComboBox[] slot=new ComboBox[6];
@@ -16,7 +16,7 @@ namespace Pal3_StoryEditor
 		
 		public Form3()
 		{
-			tt=File.ReadAllBytes(Application.StartupPath+"\\MOD\\monster.dat");
+			monsters=File.ReadAllBytes(Application.StartupPath+"\\MOD\\monster.dat");
 			Text="Combat";
 			ClientSize=new Size(200,260);
 			comboBox1.DropDownStyle=ComboBoxStyle.DropDownList;
@@ -51,7 +51,7 @@ namespace Pal3_StoryEditor
 			string[] names=new string[162];
 			for(int c=0;c!=162;c++)
 			{
-				names[c]=combat.name(5020+852*c,tt);
+				names[c]=combat.name(5020+852*c,monsters);
 			}
 			string[] found={combat.shui,combat.huo,combat.feng,combat.lei,combat.tu,combat.zhong};
 			for(int i=0;i!=6;i++)
@@ -63,7 +63,7 @@ namespace Pal3_StoryEditor
 				int k=-1;
 				for(int c=161;c>=0;c--)
 				{
-					if(combat.bt[combat.Location+4+4*i]==tt[4420+852*c]&&combat.bt[combat.Location+5+4*i]==tt[4421+852*c])
+					if(combat.bt[combat.Location+4+4*i]==monsters[4420+852*c]&&combat.bt[combat.Location+5+4*i]==monsters[4421+852*c])
 					{
 						k=c;
 					}
@@ -87,8 +87,8 @@ namespace Pal3_StoryEditor
 				int c=slot[i].SelectedIndex;
 				if(c>=0)
 				{
-					combat.bt[combat.Location+4+4*i]=tt[4420+852*c];
-					combat.bt[combat.Location+5+4*i]=tt[4421+852*c];
+					combat.bt[combat.Location+4+4*i]=monsters[4420+852*c];
+					combat.bt[combat.Location+5+4*i]=monsters[4421+852*c];
 				}
 			}
 			combat.save();

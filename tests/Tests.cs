@@ -15,14 +15,14 @@ public class Tests
 	public Tests()
 	{
 		// Record c has the key c+1,0; the first four are named, and 3 shares its name with 1.
-		byte[] tt=new byte[5020+852*162];
+		byte[] monsters=new byte[5020+852*162];
 		string[] names={"树妖","蛇妖","狼妖","蛇妖"};
 		for(int c=0;c!=162;c++)
-			tt[4420+852*c]=(byte)(c+1);
+			monsters[4420+852*c]=(byte)(c+1);
 		for(int c=0;c!=names.Length;c++)
-			Encoding.GetEncoding("GB2312").GetBytes(names[c]).CopyTo(tt,5020+852*c);
+			Encoding.GetEncoding("GB2312").GetBytes(names[c]).CopyTo(monsters,5020+852*c);
 		Directory.CreateDirectory(Path.Combine(Application.StartupPath,"MOD"));
-		File.WriteAllBytes(Path.Combine(Application.StartupPath,"MOD","monster.dat"),tt);
+		File.WriteAllBytes(Path.Combine(Application.StartupPath,"MOD","monster.dat"),monsters);
 		for(int i=0;i!=before.Length;i++)
 			before[i]=(byte)(i%251);
 		// shui 1, huo 4, feng matches none, lei 3, tu 2, zhong none.
