@@ -80,12 +80,12 @@ namespace Pal3_StoryEditor
 		}
 		
 		/// <summary>
-		/// Loc and Pa are parallel: index selects both the slot-block offset and its scene file, 39
+		/// Locations and Paths are parallel: index selects both the slot-block offset and its scene file, 39
 		/// entries each.
 		/// </summary>
-		static int[] Loc={3495,16687,17388,23407,23856,9544,101621,7697,7021,18023,8660,13771,19042,19754,51154,51307,51770,54748,65660,65708,65756,28683,
+		static int[] Locations={3495,16687,17388,23407,23856,9544,101621,7697,7021,18023,8660,13771,19042,19754,51154,51307,51770,54748,65660,65708,65756,28683,
 			8762,10357,5512,8775,5820,6062,21700,28981,29200,6158,11049,11129,8290,102957,103416,104059,12173};
-		static string[] Pa={Application.StartupPath+"\\MOD\\scene\\m02\\m02.sce",Application.StartupPath+"\\MOD\\scene\\Q02\\Q02.sce",Application.StartupPath+"\\MOD\\scene\\Q02\\Q02.sce",Application.StartupPath+"\\MOD\\scene\\Q02\\Q02.sce",Application.StartupPath+"\\MOD\\scene\\Q02\\Q02.sce",
+		static string[] Paths={Application.StartupPath+"\\MOD\\scene\\m02\\m02.sce",Application.StartupPath+"\\MOD\\scene\\Q02\\Q02.sce",Application.StartupPath+"\\MOD\\scene\\Q02\\Q02.sce",Application.StartupPath+"\\MOD\\scene\\Q02\\Q02.sce",Application.StartupPath+"\\MOD\\scene\\Q02\\Q02.sce",
 			Application.StartupPath+"\\MOD\\scene\\m03\\m03.sce",Application.StartupPath+"\\MOD\\scene\\Q01\\Q01.sce",Application.StartupPath+"\\MOD\\scene\\m08\\m08.sce",Application.StartupPath+"\\SCE\\m09.sce",Application.StartupPath+"\\MOD\\scene\\Q07\\Q07.sce",
 			Application.StartupPath+"\\SCE\\m10.sce",Application.StartupPath+"\\MOD\\scene\\m10\\m10.sce",Application.StartupPath+"\\MOD\\scene\\m10\\m10.sce",Application.StartupPath+"\\MOD\\scene\\m10\\m10.sce",
 			Application.StartupPath+"\\MOD\\scene\\Q05\\Q05.sce",Application.StartupPath+"\\MOD\\scene\\Q05\\Q05.sce",Application.StartupPath+"\\MOD\\scene\\Q05\\Q05.sce",
@@ -99,8 +99,8 @@ namespace Pal3_StoryEditor
 		public Combat(int index)
 		{
 			
-			Location=Loc[index];
-			Path=Pa[index];
+			Location=Locations[index];
+			Path=Paths[index];
 			
 			FileStream fs=new FileStream(Path,FileMode.Open);
 			fs.Seek(0,SeekOrigin.Begin);
