@@ -117,7 +117,7 @@ namespace Pal3_StoryEditor
 			int f=bt[Location+13];
 			int g=bt[Location+16];
 			int h=bt[Location+17];
-			int ii=bt[Location+20];
+			int i=bt[Location+20];
 			int j=bt[Location+21];
 			int k=bt[Location+24];
 			int l=bt[Location+25];
@@ -126,7 +126,7 @@ namespace Pal3_StoryEditor
 			huo=GetMonster(c,d);
 			feng=GetMonster(e,f);
 			lei=GetMonster(g,h);
-			tu=GetMonster(ii,j);
+			tu=GetMonster(i,j);
 			zhong=GetMonster(k,l);
 		}
 		
